@@ -315,7 +315,7 @@ namespace Wireshark_bis
 
 
 		// Lancement du scritp python avec le nom du fichier comme paramètre
-		private void RunPython ()
+		public static void RunPython ()
 		{
 
 			var proc = new Process
@@ -436,7 +436,7 @@ namespace Wireshark_bis
 			int NoTrame = 0;
 			int Level = 1;
 			bool premier = true;
-			StreamReader s_out = new StreamReader(Path.GetFullPath("out.txt"));
+			StreamReader s_out = new StreamReader(System.IO.Path.GetFullPath("out.txt"));
 			string line;
 
 			List<Analyse> liste_analyse = new List<Analyse>();
@@ -488,7 +488,7 @@ namespace Wireshark_bis
 		{
 
 			List<Trame> multipleTrame = new List<Trame>();
-			StreamReader s = new StreamReader(Path.GetFullPath(".trames_gui.txt"));
+			StreamReader s = new StreamReader(System.IO.Path.GetFullPath(".trames_gui.txt"));
 			string line;
 			int nombreTrame = 0;
 			Trame trame = new Trame();
@@ -552,12 +552,12 @@ namespace Wireshark_bis
 		{
 			/* Récuperation de l'offset correspondant au début du TextBuffer */
 			int DebutChar = getCharOffset(t, debut);
-			// Subtracting 1 ends the highlight before the separator after the last selected byte.
-			int FinChar = getCharOffset(t,fin)-1;
+			// The highlight ends after the two hex digits of the last selected byte, fin-1.
+			int FinChar = getCharOffset(t,fin-1)+2;
 			TextIter DebutSelection = textview1.Buffer.GetIterAtOffset ( DebutChar );
 			TextIter FinSelection = textview1.Buffer.GetIterAtOffset (FinChar);
 
-			int ligneFin = fin / 16;
+			int ligneFin = (fin-1) / 16;
 			int ligneDebut = debut / 16;
 
 			if (ligneFin == ligneDebut)
@@ -664,9 +664,15 @@ namespace Wireshark_bis
 		 */
 		protected void OnImportNewTrameActionActivated (object sender, EventArgs e)
 		{
+			ImporterTrame (this);
+		}
+
+		// Choix du fichier trace, analyse, puis une nouvelle Window remplace la fenêtre qui l'a demandé
+		public static void ImporterTrame (Gtk.Window fenetre)
+		{
 			FileChooserDialog fc = new Gtk.FileChooserDialog (
 				"Choose the file to open",
-				this,
+				fenetre,
 				Gtk.FileChooserAction.Open,
 				"Cancel", Gtk.ResponseType.Cancel,
 				"Open", Gtk.ResponseType.Accept);
@@ -684,7 +690,7 @@ namespace Wireshark_bis
 				f.Close();
 
 				RunPython ();
-                Hide();
+                fenetre.Hide();
                 fc.Destroy();
                 // A new Window rereads the capture files produced by the script; this window is
                 // only hidden, not destroyed.
@@ -951,7 +957,7 @@ namespace Wireshark_bis
 		// Parsing du fichier .f_bouton
 		private void ParserBouton(List<Trame> ListeTrame)
 		{
-			StreamReader f_bouton = new StreamReader(Path.GetFullPath(".f_bouton.txt"));
+			StreamReader f_bouton = new StreamReader(System.IO.Path.GetFullPath(".f_bouton.txt"));
 			string line;
 			int colonne = 0;
 			// Starts at -1 because each frame begins with a "*" line that increments it before
