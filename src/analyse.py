@@ -8,6 +8,7 @@ l'arborescence, debut et fin (exclue) les indices des octets décrits par la lig
 ETHERTYPES = {0x0800: "IPv4", 0x86DD: "IPv6", 0x0806: "ARP", 0x8035: "RARP",
               0x809B: "AppleTalk", 0x0805: "X.25 level 3"}
 PROTOCOLES_IP = {1: "ICMP", 2: "IGMP", 6: "TCP", 8: "EGP", 9: "IGP", 17: "UDP", 36: "XTP", 46: "RSVP"}
+DRAPEAUX_IP = (("Reserved bit", 4), ("Don't fragment", 2), ("More fragments", 1))
 DRAPEAUX_TCP = (("URG", 0x20), ("ACK", 0x10), ("PSH", 0x08), ("RST", 0x04), ("SYN", 0x02), ("FIN", 0x01))
 METHODES_HTTP = (b"GET ", b"POST ", b"HEAD ", b"PUT ", b"DELETE ", b"OPTIONS ", b"TRACE ", b"CONNECT ",
                  b"PATCH ", b"HTTP/")
@@ -24,6 +25,11 @@ def verifier(condition, raison="missing bytes"):
 
 def entier(octets):
     return int.from_bytes(bytes(octets), "big")
+
+
+def bits(drapeaux, valeur, debut, fin):
+    """Une ligne de niveau 3 par drapeau de la table (nom, bit) : Set ou Not set dans valeur."""
+    return [(3, "%s : %s" % (nom, "Set" if valeur & bit else "Not set"), debut, fin) for nom, bit in drapeaux]
 
 
 def adresse_ip(octets):
@@ -89,16 +95,14 @@ def ipv4(o, d):
               (2, "Differentiated Services Field : 0x%02x" % o[d + 1], d + 1, d + 2),
               (2, "Total Length : %d" % total, d + 2, d + 4),
               (2, "Identification : 0x%04x (%d)" % (identification, identification), d + 4, d + 6),
-              (2, "Flags : 0x%x" % drapeaux, d + 6, d + 7),
-              (3, "Reserved bit : %s" % ("Set" if drapeaux & 4 else "Not set"), d + 6, d + 7),
-              (3, "Don't fragment : %s" % ("Set" if drapeaux & 2 else "Not set"), d + 6, d + 7),
-              (3, "More fragments : %s" % ("Set" if drapeaux & 1 else "Not set"), d + 6, d + 7),
-              (2, "Fragment offset : %d" % (entier(o[d + 6:d + 8]) & 0x1FFF), d + 6, d + 8),
-              (2, "Time to live : %d" % o[d + 8], d + 8, d + 9),
-              (2, "Protocol : %s (%d)" % (nom, protocole), d + 9, d + 10),
-              (2, ligne_checksum("Header checksum", entete, 10), d + 10, d + 12),
-              (2, "Source : " + adresse_ip(o[d + 12:d + 16]), d + 12, d + 16),
-              (2, "Destination : " + adresse_ip(o[d + 16:d + 20]), d + 16, d + 20)]
+              (2, "Flags : 0x%x" % drapeaux, d + 6, d + 7)]
+    lignes += bits(DRAPEAUX_IP, drapeaux, d + 6, d + 7)
+    lignes += [(2, "Fragment offset : %d" % (entier(o[d + 6:d + 8]) & 0x1FFF), d + 6, d + 8),
+               (2, "Time to live : %d" % o[d + 8], d + 8, d + 9),
+               (2, "Protocol : %s (%d)" % (nom, protocole), d + 9, d + 10),
+               (2, ligne_checksum("Header checksum", entete, 10), d + 10, d + 12),
+               (2, "Source : " + adresse_ip(o[d + 12:d + 16]), d + 12, d + 16),
+               (2, "Destination : " + adresse_ip(o[d + 16:d + 20]), d + 16, d + 20)]
     if longueur > 20:
         lignes.append((2, "Options : %d bytes" % (longueur - 20), d + 20, d + longueur))
         lignes += options_ip(o, d + 20, d + longueur)
@@ -172,8 +176,7 @@ def tcp(o, d, fin, adresses):
               (2, "Acknowledgment number : %d" % entier(o[d + 8:d + 12]), d + 8, d + 12),
               (2, "Header length : %d bytes (%d)" % (longueur, longueur // 4), d + 12, d + 13),
               (2, "Flags : 0x%03x (%s)" % (drapeaux, noms), d + 12, d + 14)]
-    lignes += [(3, "%s : %s" % (nom, "Set" if drapeaux & bit else "Not set"), d + 13, d + 14)
-               for nom, bit in DRAPEAUX_TCP]
+    lignes += bits(DRAPEAUX_TCP, drapeaux, d + 13, d + 14)
     lignes += [(2, "Window : %d" % entier(o[d + 14:d + 16]), d + 14, d + 16),
                (2, ligne_checksum("Checksum", pseudo + o[d:fin], len(pseudo) + 16), d + 16, d + 18),
                (2, "Urgent Pointer : %d" % entier(o[d + 18:d + 20]), d + 18, d + 20)]
