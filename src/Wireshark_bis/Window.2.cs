@@ -383,6 +383,9 @@ namespace Wireshark_bis
 		// Lors du clique sur une NodeView
 		void OnSelectionChanged (object o, EventArgs args)
 		{
+			// Une sélection vidée (Ctrl+clic sur la ligne choisie) n'a pas de trame à afficher
+			if (((NodeSelection)o).SelectedNode == null)
+				return;
 			// Trame parcouru grace au ID du NodeView (No dans le NodeView)
 			ParserAnalyse(trames);
 			// ID is kept so row activation in the layer tree knows which frame's bytes to
@@ -414,7 +417,9 @@ namespace Wireshark_bis
 			caseTag.Foreground = "white";
 			caseTag.Weight = Weight.Bold;
 
-			textview1.Buffer.TagTable.Add(caseTag);
+			// Le tag "" n'est ajouté qu'une fois : la table refuse un second tag du même nom
+			if (textview1.Buffer.TagTable.Lookup("") == null)
+				textview1.Buffer.TagTable.Add(caseTag);
 
 			string concatTrame = "";
 
@@ -505,8 +510,6 @@ namespace Wireshark_bis
 				 */
 				if (line == "!!!!")
 				{
-					// Once a "!!!!" line is seen, this frame and every later one are marked
-					// invalid, since the flag is never reset.
 					trameValide = false;
 				}
 				else if (line == "*")
@@ -517,6 +520,7 @@ namespace Wireshark_bis
 					nombreTrame = 0;
 					trame.setTrame(test,trameValide);
 					multipleTrame.Add(trame);
+					trameValide = true;
 					trame = new Trame();
 					test.Clear();
 				}
@@ -607,8 +611,9 @@ namespace Wireshark_bis
 
 
 
-		// Frames with ten or fewer layer lines get placeholder summary fields.
-		if (nombreCouche > 9)
+		// Frames with fewer than 21 layer lines (no addresses at 19 and 20) get placeholder summary
+		// fields.
+		if (nombreCouche > 20)
 		{
 			bool http = false;
 
@@ -690,10 +695,10 @@ namespace Wireshark_bis
 				f.Close();
 
 				RunPython ();
-                fenetre.Hide();
+                fenetre.Destroy();
                 fc.Destroy();
                 // A new Window rereads the capture files produced by the script; this window is
-                // only hidden, not destroyed.
+                // destroyed.
                 new Window().Show();
 
 			}
