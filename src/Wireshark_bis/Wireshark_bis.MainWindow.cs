@@ -14,7 +14,7 @@ namespace Wireshark_bis
 			// Widget Wireshark_bis.MainWindow
 			this.Name = "Wireshark_bis.MainWindow";
 			this.Title = global::Mono.Unix.Catalog.GetString ("Wireshark Bis");
-			this.WindowPosition = ((global::Gtk.WindowPosition)(4));
+			this.WindowPosition = global::Gtk.WindowPosition.CenterOnParent;
 			// Container child Wireshark_bis.MainWindow.Gtk.Container+ContainerChild
 			this.fixed1 = new global::Gtk.Fixed ();
 			this.fixed1.Name = "fixed1";
@@ -23,7 +23,7 @@ namespace Wireshark_bis
 			this.label1 = new global::Gtk.Label ();
 			this.label1.Name = "label1";
 			this.label1.LabelProp = global::Mono.Unix.Catalog.GetString ("Bienvenue dans Wireshark Bis! \nImportez un fichier texte contenant des trames.");
-			this.label1.Justify = ((global::Gtk.Justification)(2));
+			this.label1.Justify = global::Gtk.Justification.Center;
 			this.fixed1.Add (this.label1);
 			global::Gtk.Fixed.FixedChild w1 = ((global::Gtk.Fixed.FixedChild)(this.fixed1 [this.label1]));
 			w1.X = 30;

@@ -18,8 +18,7 @@ namespace Wireshark_bis
 			// Widget Wireshark_bis.WindowClose
 			this.Name = "Wireshark_bis.WindowClose";
 			this.Title = global::Mono.Unix.Catalog.GetString ("WindowClose");
-			// 4 is WindowPosition.CenterOnParent.
-			this.WindowPosition = ((global::Gtk.WindowPosition)(4));
+			this.WindowPosition = global::Gtk.WindowPosition.CenterOnParent;
 			// Container child Wireshark_bis.WindowClose.Gtk.Container+ContainerChild
 			this.fixed1 = new global::Gtk.Fixed ();
 			this.fixed1.Name = "fixed1";
@@ -29,8 +28,7 @@ namespace Wireshark_bis
 			this.label1 = new global::Gtk.Label ();
 			this.label1.Name = "label1";
 			this.label1.LabelProp = global::Mono.Unix.Catalog.GetString ("Nous vous remercions pour avoir utilisé Wireshark Bis! \nJoyeux Fêtes et à bientôt!");
-			// 2 is Justification.Center, which centers both lines of the two-line label.
-			this.label1.Justify = ((global::Gtk.Justification)(2));
+			this.label1.Justify = global::Gtk.Justification.Center;
 			this.fixed1.Add (this.label1);
 			// The child wrapper returned by the indexer holds the position; X and Y are pixels
 			// from the container's top-left.

@@ -12,19 +12,16 @@ namespace Wireshark_bis
 			// Widget Wireshark_bis.WindowReadme
 			this.Name = "Wireshark_bis.WindowReadme";
 			this.Title = global::Mono.Unix.Catalog.GetString ("WindowReadme");
-			// 4 is WindowPosition.CenterOnParent.
-			this.WindowPosition = ((global::Gtk.WindowPosition)(4));
+			this.WindowPosition = global::Gtk.WindowPosition.CenterOnParent;
 			// Container child Wireshark_bis.WindowReadme.Gtk.Container+ContainerChild
 			this.GtkScrolledWindow = new global::Gtk.ScrolledWindow ();
 			this.GtkScrolledWindow.Name = "GtkScrolledWindow";
-			this.GtkScrolledWindow.ShadowType = ((global::Gtk.ShadowType)(1));
+			this.GtkScrolledWindow.ShadowType = global::Gtk.ShadowType.In;
 			// Container child GtkScrolledWindow.Gtk.Container+ContainerChild
 			this.textview4 = new global::Gtk.TextView ();
 			this.textview4.CanFocus = true;
 			this.textview4.Name = "textview4";
-			// 2 is WrapMode.Word, so long paragraphs break between words. Without it, the text
-			// could scroll horizontally.
-			this.textview4.WrapMode = ((global::Gtk.WrapMode)(2));
+			this.textview4.WrapMode = global::Gtk.WrapMode.Word;
 			// Indent is in pixels and applies to the first line of each paragraph.
 			this.textview4.Indent = 24;
 			this.GtkScrolledWindow.Add (this.textview4);
