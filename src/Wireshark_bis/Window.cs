@@ -247,8 +247,8 @@ namespace Wireshark_bis
 				 * i => Current
 				 * i-1 => Precedent */
 				TreeIter iter = new TreeIter();
-				int Current = Convert.ToInt32(t.analyse[i].Level);
-				int Precedent = Convert.ToInt32(t.analyse[i-1].Level);
+				int Current = t.analyse[i].Level;
+				int Precedent = t.analyse[i-1].Level;
 
 				// Si Current < Precedent, on remonte au anciens niveaux en ajustant le parent
 				if (Current < Precedent)
@@ -331,7 +331,7 @@ namespace Wireshark_bis
 			proc.Start();
 			// Standard output is read to the end before WaitForExit; reversing the order can block
 			// once the redirected pipe fills.
-			string output = proc.StandardOutput.ReadToEnd();
+			proc.StandardOutput.ReadToEnd();
 			proc.WaitForExit();
 		}
 
@@ -348,8 +348,7 @@ namespace Wireshark_bis
 				if (noeud.Equals(m.node))
 				{
 
-					parent = m.parent;
-					return parent;
+					return m.parent;
 				}
 			}
 			
@@ -439,7 +438,6 @@ namespace Wireshark_bis
 		{
 			int nCouche;
 			int NoTrame = 0;
-			int Level = 1;
 			bool premier = true;
 			StreamReader s_out = new StreamReader(System.IO.Path.GetFullPath("out.txt"));
 			string line;
@@ -466,7 +464,6 @@ namespace Wireshark_bis
 						NoTrame ++;
 						// Clear is safe only because setAnalyse copied the list just before.
 						liste_analyse.Clear();
-						Level = 1;
 
 					}
 
@@ -603,7 +600,6 @@ namespace Wireshark_bis
 
 		{
 
-		string test;
 		int nombreCouche = t.analyse.Count();
 		// The first analysis line starts with the frame length.
 		string[] s = t.analyse[0].Nom.Split(' ');
@@ -632,16 +628,14 @@ namespace Wireshark_bis
 
 			if (http)
 			{
-				test = "HTTP";
-				t.setProtocol(test);
+				t.setProtocol("HTTP");
 			}
 			else
 			{
 
 				// The fixed indices 17, 19 and 20 assume the script's line order; the protocol is
 				// the second-to-last word and the addresses are the last word.
-				test = t.analyse[17].Nom;
-				protocoles = test.Split(' ');
+				protocoles = t.analyse[17].Nom.Split(' ');
 
 				t.setProtocol(protocoles[protocoles.Length-2]);
 			}
