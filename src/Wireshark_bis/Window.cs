@@ -492,9 +492,9 @@ namespace Wireshark_bis
 			List<Trame> multipleTrame = new List<Trame>();
 			StreamReader s = new StreamReader(System.IO.Path.GetFullPath(".trames_gui.txt"));
 			string line;
-			int nombreTrame = 0;
+			int numeroLigne = 0;
 			Trame trame = new Trame();
-			List<List<string>> test = new List<List<string>>();
+			List<List<string>> lignes = new List<List<string>>();
 			bool trameValide = true;
 			// Reading stops at the first empty line as well as at end of file, so later frames are
 			// ignored.
@@ -512,23 +512,21 @@ namespace Wireshark_bis
 				else if (line == "*")
 				{
 
-					// nombreTrame counts lines within the current frame, so it restarts at 0 for
-					// the next frame.
-					nombreTrame = 0;
-					trame.setTrame(test,trameValide);
+					numeroLigne = 0;
+					trame.setTrame(lignes,trameValide);
 					multipleTrame.Add(trame);
 					trameValide = true;
 					trame = new Trame();
-					test.Clear();
+					lignes.Clear();
 				}
 				else
 				{
-					test.Add(new List<string>());
+					lignes.Add(new List<string>());
 					string[] octets=line.Split(' ');
 					for (int i=0; i<octets.Length; i++){
-						test[nombreTrame].Add(octets[i]);
+						lignes[numeroLigne].Add(octets[i]);
 					}
-					nombreTrame++;
+					numeroLigne++;
 
 				}
 
@@ -542,9 +540,9 @@ namespace Wireshark_bis
 		{
 			// Each dump line holds 16 bytes and is 54 characters wide, with 5 characters before
 			// the first byte and 3 per byte; byte 18 maps to 54 + 5 + 6 = 65.
-			int residuelMax = (debut / 16);
-			int dernier = debut % 16;
-			return residuelMax*54+5+3*dernier;
+			int ligne = (debut / 16);
+			int colonne = debut % 16;
+			return ligne*54+5+3*colonne;
 		}
 
 		// Selection des octets en fonction du début et de la fin des valeurs 
@@ -726,14 +724,14 @@ namespace Wireshark_bis
 			{
 				// The path indices give the layer (first index) and, for depth 2, the field within
 				// it.
-				int[] is_int =cur.GetPath(selected).Indices;
+				int[] indices =cur.GetPath(selected).Indices;
 				// analyse is null for frames that out.txt did not reach.
 				if (trames[ID].analyse!=null)
 				{
 
-					if (is_int.Length == 1)
+					if (indices.Length == 1)
 					{int x;
-						switch (is_int[0]){
+						switch (indices[0]){
 							case 0 : x = findAnalyse(trames[ID],"Ethernet II", 0);
 
 									if (x>=0){
@@ -761,13 +759,13 @@ namespace Wireshark_bis
 							break;
 						}
 					}
-					if (is_int.Length == 2)
+					if (indices.Length == 2)
 					{
 
-						if (is_int[0] == 0) // Ethernet II
+						if (indices[0] == 0) // Ethernet II
 						{
 							int x;
-							switch(is_int[1])
+							switch(indices[1])
 							{
 								case 0: // Destnation; Source; Type
 									x= findAnalyse(trames[ID],"Destination",0);
@@ -788,10 +786,10 @@ namespace Wireshark_bis
 							}
 						}
 
-						if (is_int[0] == 1) // Internet Protocol - IP
+						if (indices[0] == 1) // Internet Protocol - IP
 						{
 							int x;
-							switch(is_int[1])
+							switch(indices[1])
 							{
 								case 0: //Version, Source, Destination
 									x = findAnalyse(trames[ID],"Version :", 1);
@@ -864,10 +862,10 @@ namespace Wireshark_bis
 
 						}
 
-						if (is_int[0] == 2) // TCP
+						if (indices[0] == 2) // TCP
 						{
 							int x;
-							switch (is_int[1])
+							switch (indices[1])
 							{
 								case 0:
 									x = findAnalyse(trames[ID],"Source Port", 2);
